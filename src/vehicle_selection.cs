@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using KGFUtils.Settings;
 using UnityEngine.Advertisements;
 
 /// <summary>
