@@ -77,7 +77,7 @@ public class vehicle_selection : MonoBehaviour
 		}
 		gun[val].SetActive(true);
 		
-		if(val==1)
+		if(val==0)
 		{
 			i_coin_val=5000;
 			
@@ -93,7 +93,7 @@ public class vehicle_selection : MonoBehaviour
 				Unlock.SetActive(false);
 			}
 		}
-		else if(val==2)
+		else if(val==1)
 		{
 			i_coin_val=10000;
 			
@@ -109,7 +109,7 @@ public class vehicle_selection : MonoBehaviour
 				Unlock.SetActive(false);
 			}
 		}
-		else if(val==3)
+		else if(val==2)
 		{
 			i_coin_val=20000;
 			
@@ -125,7 +125,7 @@ public class vehicle_selection : MonoBehaviour
 				Unlock.SetActive(false);
 			}
 		}
-		else if(val==4)
+		else if(val==3)
 		{
 			i_coin_val=30000;
 			
@@ -141,7 +141,7 @@ public class vehicle_selection : MonoBehaviour
 				Unlock.SetActive(false);
 			}
 		}
-		else if(val==5)
+		else if(val==4)
 		{
 			i_coin_val=50000;
 			
@@ -381,7 +381,7 @@ public class vehicle_selection : MonoBehaviour
 		}
 		else if(counter==1)
 		{
-			if(PlayerPrefs.GetInt("VehicleSel1")==0)
+			if(PlayerPrefs.GetInt("VehicleSel2")==0)
 			{
 				coin_bar.SetActive(true);
 				// The coin bar is hidden again 3 s later. Each extra tap schedules another call to
@@ -397,7 +397,7 @@ public class vehicle_selection : MonoBehaviour
 		}
 		else if(counter==2)
 		{
-			if(PlayerPrefs.GetInt("VehicleSel2")==0)
+			if(PlayerPrefs.GetInt("VehicleSel3")==0)
 			{
 				coin_bar.SetActive(true);
 				Invoke("remove_coinBar",3f);
@@ -411,7 +411,7 @@ public class vehicle_selection : MonoBehaviour
 		}
 		else if(counter==3)
 		{
-			if(PlayerPrefs.GetInt("VehicleSel3")==0)
+			if(PlayerPrefs.GetInt("VehicleSel4")==0)
 			{
 				coin_bar.SetActive(true);
 				Invoke("remove_coinBar",3f);
@@ -425,7 +425,7 @@ public class vehicle_selection : MonoBehaviour
 		}
 		else if(counter==4)
 		{
-			if(PlayerPrefs.GetInt("VehicleSel4")==0)
+			if(PlayerPrefs.GetInt("VehicleSel5")==0)
 			{
 				coin_bar.SetActive(true);
 				Invoke("remove_coinBar",3f);
