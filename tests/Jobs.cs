@@ -377,7 +377,9 @@ public class Jobs : Game
 		Host.Frame();
 		var dots = Host.Script<loading_animation>();
 		Assert.Equal(new[] { true, false, false }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
-		Host.Wait(0.5f);
+		Host.Wait(0.3f);
+		Assert.False(dots.img2.activeSelf);
+		Host.Wait(0.1f);
 		Assert.Equal(new[] { true, true, false }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
 		Host.Wait(0.5f);
 		Assert.Equal(new[] { true, true, true }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
