@@ -47,7 +47,7 @@ namespace UnityEngine
 			building = true;
 		}
 
-		/// <summary>Runs one frame and returns the scene that it loaded, or -1.</summary>
+		/// <summary>Runs one frame and returns the scene that it loaded, or -1; the host then clears the old one and builds it.</summary>
 		public static int Frame()
 		{
 			building = false;
@@ -72,14 +72,9 @@ namespace UnityEngine
 				invokes.Remove(due);
 				due.script.Send(due.method);
 			}
-			int next = level;
-			if (next >= 0)
-			{
-				Show("scene " + next + " loaded");
-				Clear();
-				Application.loadedLevel = next;
-			}
-			return next;
+			if (level >= 0)
+				Show("scene " + level + " loaded");
+			return level;
 		}
 	}
 

@@ -38,6 +38,21 @@ public abstract class Game
 		return Host.Script<mainUI>();
 	}
 
+	protected static void Level()
+	{
+		Host.Load(2);
+		Host.Frame();
+	}
+
+	/// <summary>The shop on the menu, with the first launch behind and that many coins saved.</summary>
+	protected static vehicle_selection Shop(int coins)
+	{
+		PlayerPrefs.SetInt("StartCoin", 1);
+		PlayerPrefs.SetInt("TotalCoins", coins);
+		Menu();
+		return Host.Script<vehicle_selection>();
+	}
+
 	protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	protected static bool Interactable(GameObject button) => button.GetComponent<Button>().interactable;
 	protected static bool Enabled(string canvas) => GameObject.Find(canvas).GetComponent<Canvas>().enabled;
@@ -132,8 +147,7 @@ public class Jobs : Game
 		var ui = Menu();
 		ui.rate_us();
 		ui.more_games();
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		var hud = Host.Script<playUI>();
 		hud.rateUs();
 		hud.moreGames();
@@ -226,10 +240,7 @@ public class Jobs : Game
 	[Fact]
 	public void VehiclePurchaseTakesThePriceOrShowsTheCoinBar()
 	{
-		PlayerPrefs.SetInt("StartCoin", 1);
-		PlayerPrefs.SetInt("TotalCoins", 12000);
-		Menu();
-		var shop = Host.Script<vehicle_selection>();
+		var shop = Shop(12000);
 		shop.press_left();
 		shop.unlock();
 		Assert.Equal(1, PlayerPrefs.GetInt("VehicleSel2"));
@@ -279,8 +290,7 @@ public class Jobs : Game
 	[Fact]
 	public void HudInstructionsPauseAndNavigation()
 	{
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		var hud = Host.Script<playUI>();
 		var map = hud.kgf_map.GetComponent<KGFMapSystem>();
 		Assert.True(hud.InstructionPannel.activeSelf);
@@ -306,8 +316,7 @@ public class Jobs : Game
 		Host.Call("playUI", "complete");
 		Assert.Equal(4, Application.loadedLevel);
 
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		playUI.is_cpmp_level = true;
 		Host.Wait(2.9f);
 		Assert.Equal(2, Application.loadedLevel);
@@ -319,8 +328,7 @@ public class Jobs : Game
 	public void PlayerShowsTheSavedGunAndFires()
 	{
 		PlayerPrefs.SetInt("VehicleSelection", 2);
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		var p = Host.Script<player>();
 		Assert.True(p.guns[2].activeSelf);
 		Assert.False(p.guns[0].activeSelf);
@@ -338,8 +346,7 @@ public class Jobs : Game
 	[Fact]
 	public void HitTargetsCountDownToCompletion()
 	{
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		Assert.Equal(3, level_handelling.totSoldiers);
 		Host.Call("player", "bottleCounter");
 		Assert.Equal("02", Text("t_bottle"));
@@ -376,14 +383,15 @@ public class Jobs : Game
 		Host.Load(1);
 		Host.Frame();
 		var dots = Host.Script<loading_animation>();
-		Assert.Equal(new[] { true, false, false }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
+		bool[] Dots() => new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf };
+		Assert.Equal(new[] { true, false, false }, Dots());
 		Host.Wait(0.3f);
 		Assert.False(dots.img2.activeSelf);
 		Host.Wait(0.1f);
-		Assert.Equal(new[] { true, true, false }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
+		Assert.Equal(new[] { true, true, false }, Dots());
 		Host.Wait(0.5f);
-		Assert.Equal(new[] { true, true, true }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
+		Assert.Equal(new[] { true, true, true }, Dots());
 		Host.Wait(0.5f);
-		Assert.Equal(new[] { true, false, false }, new[] { dots.img1.activeSelf, dots.img2.activeSelf, dots.img3.activeSelf });
+		Assert.Equal(new[] { true, false, false }, Dots());
 	}
 }

@@ -20,8 +20,7 @@ public class Rules : Game
 	[Fact]
 	public void CompletionWaitsWhileThePauseHoldsTime()
 	{
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		var hud = Host.Script<playUI>();
 		playUI.is_cpmp_level = true;
 		hud.pause();
@@ -35,8 +34,7 @@ public class Rules : Game
 	[Fact]
 	public void CountDownCompletesOnlyAtExactlyZero()
 	{
-		Host.Load(2);
-		Host.Frame();
+		Level();
 		level_handelling.totSoldiers = 0;
 		Host.Call("player", "bottleCounter");
 		Assert.False(player.is_complete);
@@ -56,10 +54,7 @@ public class Rules : Game
 	[Fact]
 	public void ShopPairsEachVehicleWithOneKeyAndPrice()
 	{
-		PlayerPrefs.SetInt("StartCoin", 1);
-		PlayerPrefs.SetInt("TotalCoins", 20000);
-		Menu();
-		var shop = Host.Script<vehicle_selection>();
+		var shop = Shop(20000);
 		shop.press_left();
 		string arrowPrice = Text("coin_value");
 		shop.press_right();
