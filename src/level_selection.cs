@@ -73,13 +73,13 @@ public class level_selection : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// These handlers check HighestLevelA1 whatever the mode, so in mode 2 the gate can differ from
-	/// what setBtn showed. SelectLevel is written even when the gate fails.
+	/// These handlers check HighestLevelA2 in mode 2 and HighestLevelA1 otherwise, as setBtn does.
+	/// SelectLevel is written even when the gate fails.
 	/// </summary>
 	public void level2()
 	{
 		PlayerPrefs.SetInt("SelectLevel",2);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=1)
 		{
 			common();
@@ -89,7 +89,7 @@ public class level_selection : MonoBehaviour {
 	public void level3()
 	{
 		PlayerPrefs.SetInt("SelectLevel",3);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=2)
 		{
 			common();
@@ -98,7 +98,7 @@ public class level_selection : MonoBehaviour {
 	public void level4()
 	{
 		PlayerPrefs.SetInt("SelectLevel",4);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=3)
 		{
 			common();
@@ -107,7 +107,7 @@ public class level_selection : MonoBehaviour {
 	public void level5()
 	{
 		PlayerPrefs.SetInt("SelectLevel",5);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=4)
 		{
 			common();
@@ -116,7 +116,7 @@ public class level_selection : MonoBehaviour {
 	public void level6()
 	{
 		PlayerPrefs.SetInt("SelectLevel",6);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=5)
 		{
 			common();
@@ -125,7 +125,7 @@ public class level_selection : MonoBehaviour {
 	public void level7()
 	{
 		PlayerPrefs.SetInt("SelectLevel",7);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=6)
 		{
 			common();
@@ -134,7 +134,7 @@ public class level_selection : MonoBehaviour {
 	public void level8()
 	{
 		PlayerPrefs.SetInt("SelectLevel",8);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=7)
 		{
 			common();
@@ -143,7 +143,7 @@ public class level_selection : MonoBehaviour {
 	public void level9()
 	{
 		PlayerPrefs.SetInt("SelectLevel",9);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=8)
 		{
 			common();
@@ -152,7 +152,7 @@ public class level_selection : MonoBehaviour {
 	public void level10()
 	{
 		PlayerPrefs.SetInt("SelectLevel",10);
-		hlA1 = PlayerPrefs.GetInt("HighestLevelA1");
+		hlA1 = PlayerPrefs.GetInt(PlayerPrefs.GetInt("SelectMode")==2 ? "HighestLevelA2" : "HighestLevelA1");
 		if(hlA1>=9)
 		{
 			common();

@@ -7,12 +7,12 @@ public class Rules : Game
 	[Fact]
 	public void ModeTwoOpensButtonsByHighestLevelA2AndLoadsSceneThree()
 	{
-		PlayerPrefs.SetInt("HighestLevelA2", 1);
+		PlayerPrefs.SetInt("HighestLevelA2", 2);
 		Menu().select_mode(2);
 		var levels = Host.Script<level_selection>();
-		Assert.True(Interactable(levels.button[0]));
-		Assert.False(Interactable(levels.button[1]));
-		levels.level1();
+		Assert.True(Interactable(levels.button[1]));
+		Assert.False(Interactable(levels.button[2]));
+		levels.level3();
 		Host.Wait(5);
 		Assert.Equal(3, Application.loadedLevel);
 	}
