@@ -15,30 +15,30 @@ public class loading_animation : MonoBehaviour {
 		img1.SetActive(true);
 		img2.SetActive(false);
 		img3.SetActive(false);
-		Invoke("func1",0.5f);
+		Invoke("showTwoDots",0.5f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
 	}
-	void func1()
+	void showTwoDots()
 	{
 		img1.SetActive(true);
 		img2.SetActive(true);
 		img3.SetActive(false);
-		Invoke("func2",0.5f);
+		Invoke("showThreeDots",0.5f);
 	}
 
-	void func2()
+	void showThreeDots()
 	{
 		img1.SetActive(true);
 		img2.SetActive(true);
 		img3.SetActive(true);
-		Invoke ("func3",0.5f);
+		Invoke ("restartDots",0.5f);
 	}
 
-	void func3()
+	void restartDots()
 	{
 		// Calling Start again restarts the cycle. The Invoke chain keeps running while the object
 		// is active.
