@@ -475,7 +475,7 @@ public class vehicle_selection : MonoBehaviour
 		// last decides what is bought. This line also puts val back in step for the arrow buttons.
 		val = PlayerPrefs.GetInt("VehicleSelection");
 		int temp_coins=PlayerPrefs.GetInt("TotalCoins");
-		int temp_aint;
+		int coins_left;
 		
 		if(val==0)
 		{
@@ -486,10 +486,10 @@ public class vehicle_selection : MonoBehaviour
 				PlayerPrefs.SetInt("VehicleSel1",1);
 				GameObject.Find("coin_value").GetComponent<Text>().enabled=false;
 				// This runs only after the balance check, so TotalCoins never goes below zero
-				// here. For example, 12000 coins minus 10000 leaves 2000.
-				temp_aint=temp_coins-5000;
-				GameObject.Find("Coin_text").GetComponent<Text>().text=temp_aint.ToString();
-				PlayerPrefs.SetInt("TotalCoins",temp_aint);
+				// here. For example, 12000 coins minus 5000 leaves 7000.
+				coins_left=temp_coins-5000;
+				GameObject.Find("Coin_text").GetComponent<Text>().text=coins_left.ToString();
+				PlayerPrefs.SetInt("TotalCoins",coins_left);
 				Unlock.SetActive(false);
 			}
 			else
@@ -504,9 +504,9 @@ public class vehicle_selection : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("VehicleSel2",1);
 				GameObject.Find("coin_value").GetComponent<Text>().enabled=false;
-				temp_aint=temp_coins-10000;
-				GameObject.Find("Coin_text").GetComponent<Text>().text=temp_aint.ToString();
-				PlayerPrefs.SetInt("TotalCoins",temp_aint);
+				coins_left=temp_coins-10000;
+				GameObject.Find("Coin_text").GetComponent<Text>().text=coins_left.ToString();
+				PlayerPrefs.SetInt("TotalCoins",coins_left);
 				Unlock.SetActive(false);
 			}
 			else
@@ -521,9 +521,9 @@ public class vehicle_selection : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("VehicleSel3",1);
 				GameObject.Find("coin_value").GetComponent<Text>().enabled=false;
-				temp_aint=temp_coins-20000;
-				GameObject.Find("Coin_text").GetComponent<Text>().text=temp_aint.ToString();
-				PlayerPrefs.SetInt("TotalCoins",temp_aint);
+				coins_left=temp_coins-20000;
+				GameObject.Find("Coin_text").GetComponent<Text>().text=coins_left.ToString();
+				PlayerPrefs.SetInt("TotalCoins",coins_left);
 				Unlock.SetActive(false);
 			}
 			else
@@ -538,9 +538,9 @@ public class vehicle_selection : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("VehicleSel4",1);
 				GameObject.Find("coin_value").GetComponent<Text>().enabled=false;
-				temp_aint=temp_coins-30000;
-				GameObject.Find("Coin_text").GetComponent<Text>().text=temp_aint.ToString();
-				PlayerPrefs.SetInt("TotalCoins",temp_aint);
+				coins_left=temp_coins-30000;
+				GameObject.Find("Coin_text").GetComponent<Text>().text=coins_left.ToString();
+				PlayerPrefs.SetInt("TotalCoins",coins_left);
 				Unlock.SetActive(false);
 			}
 			else
@@ -555,9 +555,9 @@ public class vehicle_selection : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("VehicleSel5",1);
 				GameObject.Find("coin_value").GetComponent<Text>().enabled=false;
-				temp_aint=temp_coins-50000;
-				GameObject.Find("Coin_text").GetComponent<Text>().text=temp_aint.ToString();
-				PlayerPrefs.SetInt("TotalCoins",temp_aint);
+				coins_left=temp_coins-50000;
+				GameObject.Find("Coin_text").GetComponent<Text>().text=coins_left.ToString();
+				PlayerPrefs.SetInt("TotalCoins",coins_left);
 				Unlock.SetActive(false);
 			}
 			else
